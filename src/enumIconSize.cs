@@ -1,0 +1,11 @@
+namespace CTLISTBARLib
+{
+	/// <summary>
+	/// Implicit values 0 and 1 must match the control, so keep this order.
+	/// </summary>
+	public enum enumIconSize
+	{
+		IconLarge,
+		IconSmall
+	}
+}
