@@ -114,5 +114,29 @@ namespace CTLISTBARLib
 		[DispId(-552)]
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
 		public virtual extern void AboutBox();
+
+		/// <summary>
+		/// The runtime serves these through the provider named on _DctListBarEvents_Event, so they
+		/// have no body here.
+		/// </summary>
+		public virtual extern event _DctListBarEvents_ClickEventHandler Click;
+
+		public virtual extern event _DctListBarEvents_DblClickEventHandler DblClick;
+
+		public virtual extern event _DctListBarEvents_MouseDownEventHandler MouseDown;
+
+		public virtual extern event _DctListBarEvents_MouseMoveEventHandler MouseMove;
+
+		public virtual extern event _DctListBarEvents_MouseUpEventHandler MouseUp;
+
+		public virtual extern event _DctListBarEvents_CtrlErrorEventHandler CtrlError;
+
+		public virtual extern event _DctListBarEvents_ListChangeEventHandler ListChange;
+
+		public virtual extern event _DctListBarEvents_ItemClickEventHandler ItemClick;
+
+		public virtual extern event _DctListBarEvents_DragItemEventHandler DragItem;
+
+		public virtual extern event _DctListBarEvents_DropItemEventHandler DropItem;
 	}
 }
