@@ -119,80 +119,80 @@ namespace CTLISTBARLib
         /// Passes the four values on unchanged. Their meaning comes from the control's event
         /// definition.
         /// </summary>
-        public void MouseDown(short inButton, short inModifier, int inv, int id)
+        public void MouseDown(short Button, short Shift, int x, int y)
         {
             _DctListBarEvents_MouseDownEventHandler eventDelegate = this.m_MouseDownDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(inButton, inModifier, inv, id);
+                eventDelegate(Button, Shift, x, y);
             }
         }
 
-        public void MouseMove(short inButton, short inModifier, int inv, int id)
+        public void MouseMove(short Button, short Shift, int x, int y)
         {
             _DctListBarEvents_MouseMoveEventHandler eventDelegate = this.m_MouseMoveDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(inButton, inModifier, inv, id);
+                eventDelegate(Button, Shift, x, y);
             }
         }
 
 
-        public void MouseUp(short inButton, short inModifier, int inv, int id)
+        public void MouseUp(short Button, short Shift, int x, int y)
         {
             _DctListBarEvents_MouseUpEventHandler eventDelegate = this.m_MouseUpDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(inButton, inModifier, inv, id);
+                eventDelegate(Button, Shift, x, y);
             }
         }
 
         /// <summary>
-        /// Passes the control's error code and location on to the handler. This method raises
+        /// Passes the control's error code and index on to the handler. This method raises
         /// nothing by itself.
         /// </summary>
-        public void CtrlError(short errCode, short errLocation)
+        public void CtrlError(short nError, short nIndex)
         {
             _DctListBarEvents_CtrlErrorEventHandler eventDelegate = this.m_CtrlErrorDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(errCode, errLocation);
+                eventDelegate(nError, nIndex);
             }
         }
 
-        public void ListChange(short nIndex)
+        public void ListChange(short nList)
         {
             _DctListBarEvents_ListChangeEventHandler eventDelegate = this.m_ListChangeDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(nIndex);
+                eventDelegate(nList);
             }
         }
 
-        public void ItemClick(short nIndex, short idItem)
+        public void ItemClick(short nList, short nItem)
         {
             _DctListBarEvents_ItemClickEventHandler eventDelegate = this.m_ItemClickDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(nIndex, idItem);
+                eventDelegate(nList, nItem);
             }
         }
 
-        public void DragItem(short nIndex, short nItem)
+        public void DragItem(short nList, short nItem)
         {
             _DctListBarEvents_DragItemEventHandler eventDelegate = this.m_DragItemDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(nIndex, nItem);
+                eventDelegate(nList, nItem);
             }
         }
 
-        public void DropItem(short nIndex, short nItem)
+        public void DropItem(short nList, short nItem)
         {
             _DctListBarEvents_DropItemEventHandler eventDelegate = this.m_DropItemDelegate;
             if (eventDelegate != null)
             {
-                eventDelegate(nIndex, nItem);
+                eventDelegate(nList, nItem);
             }
         }
 
