@@ -241,14 +241,10 @@ namespace CTLISTBARLib
         /// </summary>
         private void Init()
         {
-       
             IConnectionPoint connectionPointLocal = null;
-            // Interface id of the control's event interface, built from its bytes. It must match
-            // the outgoing interface the control exposes, or FindConnectionPoint fails.
-            Guid eventsGuid = new Guid(new byte[] {
-    2, 50, 94, 109, 229, 254, 208, 17, 0x94, 0x3d, 0x44, 0x45, 0x53, 0x54, 0, 0
-});
-
+            // Interface id of the control's event interface. It must match the outgoing interface
+            // the control exposes, or FindConnectionPoint fails.
+            Guid eventsGuid = typeof(_DctListBarEvents).GUID;
             this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPointLocal);
             this.m_ConnectionPoint = connectionPointLocal;
             this.m_aEventSinkHelpers = new ArrayList();
